@@ -64,7 +64,7 @@ public class GUIManager : EL_Singleton<GUIManager>
 				}
 
                 // Menus of other types open without replacing the current one.
-                if (lManager.mMenuDict[name].type == EX2D_GUIController.ControllerType.EL_View_Single_Type)
+                if (lManager.mMenuDict[name].type == EX2D_GUIController.Type.Menu)
                 {
                     currentOpened = name;
                 }

@@ -154,9 +154,9 @@ public class Menu_GameFace : EX2D_GUIController
             case "ButtonWeapon2":
                 int id = iButton.id;
 
-                // Both terms test the rocket unlock, so the result is 0 or 2; a button id above it
-                // shows all icons instead of switching.
-                int maxWeaponNum = ((EL_Singleton<PlayerSave>.GetInstance().IsWeaponUnlockRocket())?1:0) + ((EL_Singleton<PlayerSave>.GetInstance().IsWeaponUnlockRocket())?1:0);
+                // One per unlocked weapon (rocket, laser), so the result is 0 to 2; a button id above
+                // it shows all icons instead of switching.
+                int maxWeaponNum = ((EL_Singleton<PlayerSave>.GetInstance().IsWeaponUnlockRocket())?1:0) + ((EL_Singleton<PlayerSave>.GetInstance().IsWeaponUnlockLaser())?1:0);
 
                 if (id <= maxWeaponNum)
                 {

@@ -170,7 +170,9 @@ public class Menu_StageConfirm : EX2D_GUIController {
 			}
 			break;
 		case "ButtonOK":
-			if(ItemController.GetInstance().GetItemCount("Life") > 0){
+			if(ItemController.GetInstance().GetItemCount("Life") <= 0){
+				GUIManager.Open<Menu_LowGuts>();
+				break;
 			}			
 
 			// A life is consumed before the game starts. The back lock below then keeps Cancel
@@ -192,6 +194,6 @@ public class Menu_StageConfirm : EX2D_GUIController {
 	
 	public void SetBoostUseLock(bool isLock)
 	{
-
+		LockBoostUse.SetActive(isLock);
 	}
 }

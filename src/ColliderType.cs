@@ -1,0 +1,10 @@
+/// <summary>
+/// コライダーの形
+/// </summary>
+public enum ColliderType
+{
+	Box,
+	Sphere,
+	Capsule,
+	Mesh
+}

@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// アイテムの所持数
+/// </summary>
+[Serializable]
+public class ItemInfo
+{
+	public string ItemName;
+	public int Count;
+}

@@ -1,0 +1,2 @@
+// ランキング受信成功
+public delegate void OnRankingReceivedDelegate();

@@ -1,0 +1,2 @@
+// スコア送信成功
+public delegate void OnSendScoreSuccessDelegate();

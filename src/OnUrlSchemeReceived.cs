@@ -1,0 +1,2 @@
+// URLスキームを受信した時の通知
+public delegate void OnUrlSchemeReceived();

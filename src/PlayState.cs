@@ -1,0 +1,8 @@
+/// <summary>
+/// プレイヤーの状態
+/// </summary>
+public enum PlayState
+{
+	Shoot,
+	Walk
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 実績のレアリティ
+/// </summary>
+public enum RarityType
+{
+	Normal,
+	Rare,
+	SuperRare
+}
