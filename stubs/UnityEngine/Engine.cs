@@ -351,6 +351,13 @@ namespace UnityEngine
 				&& !typeof(Delegate).IsAssignableFrom(t) && !typeof(IEnumerable).IsAssignableFrom(t));
 		}
 
+		// Like the engine's serializer, a class with no parameterless constructor is created without running one.
+		static object NewSerializable(Type type)
+		{
+			return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+		}
+
 		// [Serializable] classes are deep-copied down to the engine's depth limit of 7; as the engine's serializer does,
 		// a null string, array, List or [Serializable] class comes out empty.
 		static object CopyValue(object v, Type type, Dictionary<object, object> map, int depth)
@@ -361,7 +368,7 @@ namespace UnityEngine
 				if (type == typeof(string)) return "";
 				if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
 				if (typeof(Object).IsAssignableFrom(type)) return null;
-				v = Activator.CreateInstance(type, true);
+				v = NewSerializable(type);
 			}
 			if (v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
 			if (v is Object) { object m; return map.TryGetValue(v, out m) ? m : v; }
@@ -379,7 +386,7 @@ namespace UnityEngine
 				return list;
 			}
 			if (v.GetType().IsValueType) return v;
-			object obj = Activator.CreateInstance(v.GetType(), true);
+			object obj = NewSerializable(v.GetType());
 			foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Copyable(f.FieldType))
 					f.SetValue(obj, CopyValue(f.GetValue(v), f.FieldType, map, depth + 1));
