@@ -52,13 +52,13 @@ public class AIOperationController
 					foreach (var item in AIStatusTable)
 						item.IsCompleted = false;
 					Next();
-					break;
+					return;
 				case OperationLoopType.PingPong:
 					AIStatusTable.Reverse();
 					foreach (var item in AIStatusTable)
 						item.IsCompleted = false;
 					Next();
-					break;
+					return;
 			}
 		}
 
