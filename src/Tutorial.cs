@@ -69,6 +69,7 @@ public class Tutorial : EX2D_GUIController {
 
                 PlayerPrefs.SetInt("Tutorial", 1);
                 IsRunning = false;
+                GameManager.Status = GameStatus.Playing;
                 EL_Singleton<EnemyGenerator>.GetInstance().PopNext();
                 Destroy(tutorial.gameObject);
             }
