@@ -1,0 +1,414 @@
+// One test a job, each through the host's scene and the player's own taps, aims and shots.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class JobTests
+{
+	static EnemyController Enemy(string id)
+	{
+		return Player.Enemies().FirstOrDefault(e => e.ID == id);
+	}
+
+	/// <summary>
+	/// Aims at the enemy (at its head or body) and fires until it is gone.
+	/// </summary>
+	static void Kill(EnemyController enemy, bool head)
+	{
+		for (int i = 0; i < 40 && Player.Enemies().Contains(enemy); i++)
+		{
+			Assert.Null(Player.Aim(Player.Enemies().IndexOf(enemy).ToString(), head));
+			Assert.Null(Player.Fire(0.2f));
+		}
+		Assert.DoesNotContain(enemy, Player.Enemies());
+	}
+
+	[Fact]
+	public void TitleStartOpensStageSelect()
+	{
+		Play.Start();
+		Assert.True(Play.IsOpen<Menu_Title>());
+		Assert.Equal(GameStatus.Stop, GameManager.Status);
+		Play.Tap("ButtonStart");
+		Assert.False(Play.IsOpen<Menu_Title>());
+		Assert.True(Play.IsOpen<Menu_Common>() && Play.IsOpen<Menu_StageSelect>());
+		Assert.Equal(0, Menu_StageSelect.SelectedStageID);
+		Assert.Equal(5, GUIManager.GetMenu<Menu_StageSelect>().GetComponentsInChildren<StagePageContents>().Length);
+	}
+
+	[Fact]
+	public void LoginBonusIsGivenOnceADay()
+	{
+		Play.Start();
+		Play.Tap("ButtonStart");
+		Assert.True(Play.IsOpen<Popup_LoginBonus>());
+		Assert.Equal(1, Play.Items("Bomb"));
+		Play.Tap("ButtonOK");
+		Assert.True(Play.IsOpen<Popup_LoginBonusConfirm>());
+		Play.Tap("ButtonOK");
+		Assert.False(Play.IsOpen<Popup_LoginBonusConfirm>());
+
+		Play.Restart();
+		Play.Tap("ButtonStart");
+		Assert.False(Play.IsOpen<Popup_LoginBonus>());
+		Assert.Equal(1, Play.Items("Bomb"));
+		Assert.Equal(1, PrefsAccessor.GetLoginCount());
+	}
+
+	[Fact]
+	public void StageSelectLocksByClearedStagesAndDifficulty()
+	{
+		// Stage index 0 of difficulty 1 cleared (flat ID 8): index 1 of difficulty 1 (flat ID 9) is next.
+		Play.Veteran("\"LatestClearedStage\":8");
+		Play.ToStageSelect();
+		Menu_StageSelect select = GUIManager.GetMenu<Menu_StageSelect>();
+		Assert.Equal(new[] { 1, 1 }, new[] { Menu_StageSelect.SelectedStageID, Menu_StageSelect.SelectedDifficultID });
+		Assert.Equal(new[] { false, false, true, true, true }, select.DifButtons.Buttons.Select(b => b.GetComponent<SelectDifficultButton>().Lock.enabled));
+		Func<bool> locksRight = () => select.GetComponentsInChildren<StagePageContents>().All(t => t.Lock.enabled == (t.StageNum + Menu_StageSelect.SelectedDifficultID * 8 > 9));
+		Assert.True(locksRight());
+		Assert.Contains(select.GetComponentsInChildren<StagePageContents>(), t => t.Lock.enabled);
+
+		Play.Tap("Mode2");
+		Assert.Equal(1, Menu_StageSelect.SelectedDifficultID);
+		Play.Tap("Mode0");
+		Assert.Equal(0, Menu_StageSelect.SelectedDifficultID);
+		Assert.True(locksRight());
+		Assert.DoesNotContain(select.GetComponentsInChildren<StagePageContents>(), t => t.Lock.enabled);
+
+		Play.Tap("Mode1");
+		Play.Tap("ButtonNext");
+		Play.Tap("ButtonOK");
+		Assert.False(Play.IsOpen<Menu_StageConfirm>());
+		Play.Tap("ButtonPrev");
+		Play.Tap("ButtonOK", 1.5f);
+		Assert.True(Play.IsOpen<Menu_StageConfirm>());
+	}
+
+	[Fact]
+	public void StageConfirmSpendsALifeOrOpensTheLowLivesPrompt()
+	{
+		Play.Veteran("\"ItemCountDataLife\":1");
+		Play.ToStageSelect();
+		Play.StartStage();
+		Assert.Equal(0, Play.Items("Life"));
+		Assert.True(Play.IsOpen<Menu_GameFace>());
+		Assert.Equal(0, Play.Stage.CurrentStageIndex);
+
+		Play.Veteran("\"ItemCountDataLife\":0");
+		Play.ToStageSelect();
+		Play.Tap("ButtonOK", 1.5f);
+		Play.Tap("ButtonOK");
+		Assert.True(Play.IsOpen<Menu_LowGuts>());
+		Assert.Equal(GameStatus.Stop, GameManager.Status);
+		Play.Tap("ButtonGetGuts");
+		Assert.True(Play.IsOpen<Menu_Shop>());
+	}
+
+	[Fact]
+	public void StagePlaysToClear()
+	{
+		// Stage index 1 on difficulty 1 (score rate 1.5): A0 Normal00 after 1 s and A2 Normal01 after 2 s end on flags 1&2,
+		// then the walk along Path0; Chibi00 (flag 3) pops B0 Normal00 (flag 4), and 3&4 clear the stage.
+		Play.Veteran("\"LatestClearedStage\":8");
+		Play.ToStageSelect();
+		Play.StartStage();
+		Assert.Equal(new[] { 1, 1 }, new[] { Play.Stage.CurrentStageIndex, Play.Stage.SenarioIndex });
+		Player.Wait(0.9f);
+		Assert.Empty(Player.Enemies());
+		Player.Wait(0.2f);
+		Assert.Equal(new[] { "Normal00" }, Player.Enemies().Select(e => e.ID));
+		Player.Wait(1f);
+		Assert.Equal(2, Player.Enemies().Count);
+
+		Kill(Enemy("Normal00"), false);
+		Assert.Equal(150, Play.Score.Score);
+		Kill(Enemy("Normal01"), true);
+		Assert.Equal(150 + 337, Play.Score.Score);
+		Assert.Equal(2, Play.Score.Combo);
+
+		// The sequence ends at once: the next one starts and the player walks Path0 (3 s after 1.5 s).
+		Assert.Equal(1, Play.Stage.CurrentSequenceIndex);
+		Transform rig = PlayerController.GetInstance().transform.parent;
+		Assert.True(Play.Until(() => rig.position.z > 9.9f && PlayerController.GetInstance().State == PlayState.Shoot, 6f));
+
+		Assert.True(Play.Until(() => Enemy("Chibi00") != null, 2f));
+		Player.Wait(0.5f);
+		Assert.Null(Enemy("Normal00"));
+		Kill(Enemy("Chibi00"), false);
+		Assert.True(Play.Until(() => Enemy("Normal00") != null, 1.5f));
+		Kill(Enemy("Normal00"), false);
+
+		Player.Wait(6.5f);
+		Assert.Equal(GameStatus.Playing, GameManager.Status);
+		// The result screen takes input once its score and stars have shown.
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_Result>(), 10f));
+		Assert.Equal(4, Play.Score.Kill);
+		Assert.Equal(9, StageSave.GetInstance().GetClearedStageID());
+	}
+
+	[Fact]
+	public void WeaponsSwitchByUnlocksAndTheBombClearsTheField()
+	{
+		Play.Veteran("\"WeaponUnlockRocket\":1,\"ItemCountDataBomb\":1");
+		Play.ToStageSelect();
+		Play.StartStage();
+		PlayerController player = PlayerController.GetInstance();
+		WeaponSelector selector = GUIManager.GetMenu<Menu_GameFace>().Selector;
+		Assert.False(selector.Icon2.enabled);
+		Play.Tap("ButtonWeapon1", 0.1f);
+		Assert.Same(player.FPSCamera.Weapons[1], player.CurrentWeapon);
+		Play.Tap("ButtonWeapon2", 0.1f);
+		Assert.Same(player.FPSCamera.Weapons[1], player.CurrentWeapon);
+		Assert.True(selector.Icon2.enabled);
+		Play.Tap("ButtonWeapon0", 0.1f);
+		Assert.Same(player.FPSCamera.Weapons[0], player.CurrentWeapon);
+
+		Assert.True(Play.Until(() => Player.Enemies().Count > 0, 3f));
+		Play.Tap("ButtonWeapon6", 0.1f);
+		Assert.Equal(0, Play.Items("Bomb"));
+		Assert.True(Play.Until(() => Play.Score.Kill == 1, 2f));
+		Assert.Empty(Player.Enemies());
+		Assert.Equal(1, Play.Stage.CurrentSequenceIndex);
+
+	}
+
+	[Fact]
+	public void PauseContinuesAndRetires()
+	{
+		Play.Veteran();
+		Play.ToStageSelect();
+		Play.StartStage();
+		Play.Tap("ButtonPause");
+		Assert.True(Play.IsOpen<Popup_GamePause>());
+		Assert.Equal(GameStatus.Pause, GameManager.Status);
+		Player.Wait(3f);
+		Assert.Empty(Player.Enemies());
+		Play.Tap("ButtonBack");
+		Assert.Equal(GameStatus.Playing, GameManager.Status);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Play.Until(() => Player.Enemies().Count > 0, 2f));
+
+		Play.Tap("ButtonPause");
+		Play.Tap("ButtonRetire");
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_StageSelect>(), 5f));
+		Assert.Equal(GameStatus.Stop, GameManager.Status);
+		Assert.False(GameManager.GetInstance().GameContents.activeSelf);
+		Assert.Empty(Player.Enemies());
+		Assert.Equal(4, Play.Items("Life"));
+	}
+
+	[Fact]
+	public void GameOverHealsWithALifeOrRetires()
+	{
+		Play.Veteran();
+		Play.ToStageSelect();
+		Play.StartStage();
+		PlayerController player = PlayerController.GetInstance();
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_GameOver>(), 300f));
+		Assert.True(player.Health <= 0f);
+		Play.Tap("ButtonHeal");
+		Assert.Equal(3, Play.Items("Life"));
+		Assert.Equal(player.MaxHealth, player.Health);
+		Assert.Equal(GameStatus.Playing, GameManager.Status);
+		Assert.True(Play.IsOpen<Menu_GameFace>());
+
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_GameOver>(), 300f));
+		Play.Tap("ButtonRetire");
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_StageSelect>(), 5f));
+		Assert.Equal(GameStatus.Stop, GameManager.Status);
+		Assert.Equal(3, Play.Items("Life"));
+	}
+
+	[Fact]
+	public void ResultSavesHighScoreStarsAndRank()
+	{
+		// 4900 points so far: rank 1 of 5000; this clear passes it.
+		Play.Veteran("\"WorldTotalScoreData\":4900");
+		Play.ToStageSelect();
+		Play.StartStage();
+		Play.ClearStage();
+		int score = Play.Score.Score;
+		int stars = Play.Score.Star;
+		Assert.True(score > 100 && stars > 0);
+		Assert.Equal(score.ToString(), GUIManager.GetMenu<Menu_Result>().ScoreTotal.text);
+		Play.Tap("ButtonNext", 3f);
+		Menu_ResultAchieve achieve = GUIManager.GetMenu<Menu_ResultAchieve>();
+		Assert.True(Play.IsOpen<Menu_ResultAchieve>());
+		for (int i = 0; i < 10 && !Play.IsOpen<Menu_StageSelect>(); i++) Play.Tap("ButtonNext", 1.5f);
+		Assert.Equal(string.Format(GameString.GetString("ACHIEVE_RANK_FORMAT"), 2), achieve.RankCount.text);
+		Assert.True(Play.IsOpen<Menu_StageSelect>());
+
+		Assert.Equal(score, PrefsAccessor.GetTotalScore(0));
+		Assert.Equal(4900 + score, PrefsAccessor.GetWorldTotalScore());
+		StagePageContents tab = GUIManager.GetMenu<Menu_StageSelect>().GetComponentsInChildren<StagePageContents>().Single(t => t.StageNum == 0);
+		Assert.Equal(score.ToString(), tab.HighScore.text);
+		Assert.Equal(new[] { stars >= 1, stars >= 2, stars >= 3 }, new[] { tab.Star1.enabled, tab.Star2.enabled, tab.Star3.enabled });
+		Assert.Equal(1, Menu_StageSelect.SelectedStageID);
+	}
+
+	[Fact]
+	public void LastStageLeadsToTheEndingAndUnlocksItsWeapon()
+	{
+		Play.Veteran("\"LatestClearedStage\":6,\"ItemCountDataBomb\":9");
+		Play.ToStageSelect();
+		Assert.Equal(7, Menu_StageSelect.SelectedStageID);
+		Play.StartStage();
+		for (int i = 0; i < 6 && !Play.IsOpen<Menu_Result>(); i++)
+		{
+			Assert.True(Play.Until(() => Player.Enemies().Count > 0 || Play.IsOpen<Menu_Result>(), 15f));
+			if (Player.Enemies().Count > 0) Play.Tap("ButtonWeapon6", 3f);
+		}
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_Result>(), 15f));
+		Assert.True(PlayerSave.GetInstance().IsWeaponUnlockRocket());
+		Assert.False(PlayerSave.GetInstance().IsWeaponUnlockLaser());
+		Play.Tap("ButtonNext", 3f);
+		for (int i = 0; i < 10 && !Play.IsOpen<Popup_Ending>(); i++) Play.Tap("ButtonNext", 1.5f);
+		Assert.True(Play.IsOpen<Popup_Ending>());
+		Assert.False(Play.IsOpen<Menu_StageSelect>());
+		Play.Tap("ButtonOK");
+		Assert.Equal(GameString.GetString("UNLOCK_ROCKETLAUNCHER"), GUIManager.GetMenu<Popup_Ending>().WeaponUnlockText.text);
+		Play.Tap("ButtonOK");
+		Assert.True(Play.IsOpen<Menu_StageSelect>());
+	}
+
+	[Fact]
+	public void SentScoreReachesTheRankingLists()
+	{
+		using (var server = new RankingServer())
+		{
+			Play.Veteran("", server.Url);
+			Play.ToStageSelect();
+			Play.StartStage();
+			Play.ClearStage();
+			int score = Play.Score.Score;
+			Play.Tap("ButtonRanking");
+			Assert.Null(Player.Answer("Ace"));
+			Assert.True(Play.Server(() => Play.IsOpen<Menu_ResultAchieve>()));
+			Assert.Equal("Ace", PlayerSave.GetInstance().GetUserName());
+			for (int i = 0; i < 10 && !Play.IsOpen<Menu_StageSelect>(); i++) Play.Tap("ButtonNext", 1.5f);
+
+			Play.Tap("ButtonRanking");
+			Menu_Ranking ranking = GUIManager.GetMenu<Menu_Ranking>();
+			Assert.True(Play.Server(() => ranking.MyRank.Name.text == "Ace"));
+			Assert.Equal(score.ToString(), ranking.MyRank.Score.text);
+			RankingContents first = ranking.GetComponentsInChildren<RankingContents>().First(r => r != ranking.MyRank && r.Name.text != "");
+			Assert.Equal(new[] { "1", "Ace", score.ToString() }, new[] { first.Rank.text, first.Name.text, first.Score.text });
+			// Blanked here so that only the weekly answer can fill it again.
+			ranking.MyRank.Clean();
+			Play.Tap("ButtonWeekly", 0.1f);
+			Assert.True(Play.Server(() => ranking.MyRank.Name.text == "Ace"));
+			Assert.Equal(score.ToString(), ranking.MyRank.Score.text);
+		}
+	}
+
+	[Fact]
+	public void PurchaseStaysUnpaidUntilBuyItemGrants()
+	{
+		Play.Veteran();
+		Play.ToStageSelect();
+		Play.Tap("ButtonShop");
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_Shop>(), 2f));
+		Play.Tap("ButtonGuts1");
+		Play.Tap("ButtonBomb2");
+		Assert.Equal(new[] { 5, 0 }, new[] { Play.Items("Life"), Play.Items("Bomb") });
+
+		ItemShop shop = new GameObject("ItemShop").AddComponent<ItemShop>();
+		shop.buyItem(Property.BundleIdentifier + ".guts1");
+		shop.buyItem(Property.BundleIdentifier + ".bomb2");
+		Assert.Equal(new[] { 9, 26 }, new[] { Play.Items("Life"), Play.Items("Bomb") });
+		Assert.Equal("9", GUIManager.GetMenu<Menu_Shop>().GutsNumText.text);
+	}
+
+	[Fact]
+	public void OptionsPersistAndGateTheSound()
+	{
+		Play.Veteran();
+		AudioSource bgm = SoundController.GetInstance().BGMPlayer;
+		Assert.True(bgm.isPlaying);
+		Play.ToStageSelect();
+		Play.Tap("ButtonOther");
+		Play.Tap("ButtonOption");
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_Option>(), 2f));
+		Play.Tap("ButtonBGM");
+		Assert.False(bgm.isPlaying);
+		Play.Tap("ButtonHand");
+		Play.Tap("ButtonSensiUp");
+
+		// What the engine writes at quit is what the next start reads.
+		PlayerPrefs.Save();
+		Play.Restart();
+		Assert.False(SoundController.GetInstance().BGMPlayer.isPlaying);
+		Assert.False(PrefsAccessor.GetUseRightHand());
+		Assert.Equal(6, PrefsAccessor.GetSensitivity());
+		Play.ToStageSelect();
+		Play.StartStage();
+		Assert.False(SoundController.GetInstance().BGMPlayer.isPlaying);
+		Assert.Equal(new Vector3(165f, 230f, -10f), GUIManager.GetMenu<Menu_GameFace>().Selector.transform.localPosition);
+	}
+
+	[Fact]
+	public void FriendInvitesRewardItems()
+	{
+		Play.Veteran();
+		Play.ToStageSelect();
+		Play.Tap("ButtonOther");
+		Play.Tap("ButtonFriend");
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_Friend>(), 2f));
+		// Opening asks the server how many friends used this player's code.
+		Assert.Null(Player.Answer("2"));
+		Assert.Equal(new[] { 2, 2 }, new[] { Play.Items("Bomb"), Play.Items("PowerBoost") });
+		Play.Tap("ButtonInputCode");
+		Assert.Null(Player.Answer("FRIEND01"));
+		Assert.Equal(new[] { 3, 3 }, new[] { Play.Items("Bomb"), Play.Items("PowerBoost") });
+		Assert.True(PrefsAccessor.GetFriendCodeUsed());
+		Play.Tap("ButtonInputCode");
+		Assert.Null(Player.Answer("FRIEND02"));
+		Assert.Equal(3, Play.Items("Bomb"));
+	}
+
+	[Fact]
+	public void LivesRecoverOverTime()
+	{
+		// Two full 15-minute spans since the last heal, with no lives left.
+		Play.Start("{\"ItemCountDataLife\":0,\"IntervalHealDate\":\"" + DateTime.Now.AddMinutes(-31) + "\"}");
+		Assert.Equal(2, Play.Items("Life"));
+		Play.ToStageSelect();
+		Menu_Common common = GUIManager.GetMenu<Menu_Common>();
+		Assert.Equal("2", common.Guts.Value.text);
+		Assert.StartsWith("14:", common.HealTimeText.text);
+		Play.Restart();
+		Assert.Equal(2, Play.Items("Life"));
+	}
+
+	[Fact]
+	public void TutorialRunsOnTheFirstPlayOfStageOneOnly()
+	{
+		Play.Start("{\"ItemCountDataLife\":5}");
+		Play.ToStageSelect();
+		Play.StartStage();
+		Assert.True(Tutorial.IsRunning);
+		Assert.True(Play.Until(() => Tutorial.GetInstance().Steps[0].gameObject.activeSelf, 4f));
+		Play.Tap("Next", 4f);
+		Assert.Null(Player.Fire(0.1f));
+		Assert.Null(Player.Fire(0.1f));
+		Player.Wait(0.5f);
+		Assert.Equal(3, Tutorial.GetInstance().CurrentStep);
+		Play.Tap("Next", 5f);
+		for (int i = 0; i < 4; i++) Play.Tap("Next");
+		Assert.False(Tutorial.IsRunning);
+		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
+		// Play goes on: the trigger fires again.
+		Assert.Equal(GameStatus.Playing, GameManager.Status);
+		int ammo = PlayerController.GetInstance().CurrentShooter.AmmoCount;
+		Assert.Null(Player.Fire(0.5f));
+		Assert.True(PlayerController.GetInstance().CurrentShooter.AmmoCount < ammo);
+
+		Play.Tap("ButtonPause");
+		Play.Tap("ButtonRetire");
+		Assert.True(Play.Until(() => Play.IsOpen<Menu_StageSelect>(), 5f));
+		Play.StartStage();
+		Assert.False(Tutorial.IsRunning);
+		Assert.Empty(GUIManager.GetInstance().TutorialParent.GetComponentsInChildren<Tutorial>());
+	}
+}
