@@ -164,6 +164,9 @@ public static class Player
 			var fonts = menu.GetComponentsInChildren<exSpriteFont>().Where(f => !string.IsNullOrEmpty(f.text) && f.enabled);
 			foreach (exSpriteFont font in fonts)
 				text.AppendLine("  " + font.gameObject.name + ": " + font.text.Replace("\n", " / "));
+			// Sprites that show a part's state on their own (locks, stars, on/off, stamps, reticle), as they are lit.
+			var marks = menu.GetComponentsInChildren<exSprite>().Where(m => m.enabled && m.GetComponents<Component>().Length == 2);
+			if (marks.Any()) text.AppendLine("  shown: " + string.Join(" ", marks.Select(m => m.transform.parent.name + "." + m.name)));
 			var buttons = menu.GetComponentsInChildren<EX2D_Button>().Where(b => b.CallBackClass == menu.gameObject && ScreenPoint(b.gameObject) != null);
 			text.AppendLine("  buttons: " + string.Join(" ", buttons.Select(b => b.name).Distinct()));
 		}
