@@ -245,7 +245,8 @@ namespace UnityEngine
 			if (c.owner.destroyed || !c.owner.mGameObject.mLive) { c.done = true; return false; }
 			if (c.wait is WaitForSeconds) return Time.time >= c.waitUntil - 1e-6f;
 			if (c.wait is Coroutine) return ((Coroutine)c.wait).done;
-			if (c.wait is WWW) return ((WWW)c.wait).isDone;
+			// A frame stands for the real time a request takes: simulated frames run faster, so they wait for the answer.
+			if (c.wait is WWW) { var w = (WWW)c.wait; System.Threading.SpinWait.SpinUntil(() => w.isDone, 10000); return w.isDone; }
 			return true;
 		}
 
