@@ -37,6 +37,8 @@ public static class Program
 				}
 				Console.WriteLine(error == null ? "ok" : "error: " + error);
 			}
+			// As the engine does when the application quits, the prefs are written.
+			PlayerPrefs.Save();
 		}
 		return 0;
 	}
