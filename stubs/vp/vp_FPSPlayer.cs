@@ -48,7 +48,7 @@ public class vp_FPSPlayer : vp_Component
 	}
 
 	/// <summary>
-	/// Fills every weapon's ammo and drops a reload in progress.
+	/// Fills every weapon's ammo, drops a reload in progress and shows the current weapon's ammo.
 	/// </summary>
 	public void AllReload()
 	{
@@ -56,6 +56,8 @@ public class vp_FPSPlayer : vp_Component
 		m_Reloading = false;
 		foreach (vp_FPSWeapon weapon in Camera.Weapons)
 			weapon.Shooter.AmmoCount = weapon.Shooter.AmmoMaxCount;
+		if (CurrentShooter != null)
+			GUIManager.GetMenu<Menu_GameFace>().SetBulletCount(CurrentShooter.AmmoCount);
 	}
 
 	/// <summary>
