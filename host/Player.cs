@@ -106,7 +106,7 @@ public static class Player
 		int index;
 		EnemyController enemy = int.TryParse(which, out index)
 			? (index >= 0 && index < enemies.Count ? enemies[index] : null)
-			: enemies.FirstOrDefault(e => e.name.StartsWith(which, StringComparison.OrdinalIgnoreCase));
+			: enemies.FirstOrDefault(e => e.ID.StartsWith(which, StringComparison.OrdinalIgnoreCase));
 		if (enemy == null) return "no enemy " + which;
 		Vector3 target = head ? enemy.Head.transform.position : ((BoxCollider)enemy.collider).bounds.center;
 		// As a look drag does: the body turns (yaw), the camera tilts (pitch).
@@ -164,8 +164,8 @@ public static class Player
 			var fonts = menu.GetComponentsInChildren<exSpriteFont>().Where(f => !string.IsNullOrEmpty(f.text) && f.enabled);
 			foreach (exSpriteFont font in fonts)
 				text.AppendLine("  " + font.gameObject.name + ": " + font.text.Replace("\n", " / "));
-			// Sprites that show a part's state on their own (locks, stars, on/off, stamps, reticle), as they are lit.
-			var marks = menu.GetComponentsInChildren<exSprite>().Where(m => m.enabled && m.GetComponents<Component>().Length == 2);
+			// Sprites that show a part's state on their own (locks, stars, on/off, stamps, reticle, result stars), as they are lit.
+			var marks = menu.GetComponentsInChildren<exSprite>().Where(m => m.enabled && (m.GetComponents<Component>().Length == 2 || m.GetComponent<ResultScaleAnimator>() != null));
 			if (marks.Any()) text.AppendLine("  shown: " + string.Join(" ", marks.Select(m => m.transform.parent.name + "." + m.name)));
 			var buttons = menu.GetComponentsInChildren<EX2D_Button>().Where(b => b.CallBackClass == menu.gameObject && ScreenPoint(b.gameObject) != null);
 			text.AppendLine("  buttons: " + string.Join(" ", buttons.Select(b => b.name).Distinct()));

@@ -356,6 +356,22 @@ public static class Scene
 			Asset("Prefabs/LoginController", login);
 		}
 		Fill(menu, go, 0);
+		var ranking = menu as Menu_Ranking;
+		if (ranking != null)
+		{
+			// The 100 rows, 50 apart, scroll up and down with ten in view; the slider knob follows.
+			ranking.scrollView.direction = EX2D_ScrollView_Direction.Vertical;
+			ranking.scrollView.ScrollType = EX2D_ScrollView_ScrollType.Normal;
+			ranking.scrollView.ScrollViewSize = new Vector2(600f, 500f);
+			ranking.scrollView.ScrollContentSize = new Vector2(600f, 4500f);
+			ranking.scrollView.InitOffset = new Vector3(0f, 225f, 0f);
+			ranking.Slider.TopY = 225f;
+			ranking.Slider.BottomY = -225f;
+		}
+		var option = menu as Menu_Option;
+		if (option != null)
+			// The sensitivity row shows its number, no on/off state.
+			option.ElemSENSI.On.enabled = option.ElemSENSI.Off.enabled = false;
 		var achieve = menu as Menu_ResultAchieve;
 		if (achieve != null)
 		{
@@ -576,6 +592,8 @@ public static class Scene
 		body.center = new Vector3(0f, size, 0f);
 		var rigidbody = go.AddComponent<Rigidbody>();
 		rigidbody.useGravity = false;
+		// Shots push the body but do not tip it over: the AI alone turns it.
+		rigidbody.freezeRotation = true;
 		var animation = go.AddComponent<Animation>();
 		foreach (string clip in Clips) animation.AddClip(clip, clip == "Fight" ? 2f : 1f);
 		var enemy = go.AddComponent<EnemyController>();
