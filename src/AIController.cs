@@ -200,7 +200,7 @@ public class AIController : MonoBehaviour
 	{
 		if (isDead)
 			return;
-		health -= damage;
+		health -= PlayerController.GetInstance().PowerBoost ? damage * 2 : damage;
 		EL_Singleton<ScoreController>.GetInstance().StageScore.Hit++;
 		SoundController.PlaySE(SoundController.SEClips.hit_enemy);
 		if (health <= 0)

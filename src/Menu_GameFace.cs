@@ -169,14 +169,12 @@ public class Menu_GameFace : EX2D_GUIController
                 break;
 
             case "ButtonWeapon6":
-                // The bomb count check has an empty body, so the bomb is used whatever the count
-                // is.
                 if (EL_Singleton<ItemController>.GetInstance().GetItemCount("Bomb") > 0)
                 {
+                    EL_Singleton<PlayerController>.GetInstance().UseItemBomb();
+                    Selector.UpdateBombCount();
                 }
 
-                EL_Singleton<PlayerController>.GetInstance().UseItemBomb();
-                Selector.UpdateBombCount();
                 // Returns rather than breaks; the switch has nothing after it, so the effect is
                 // the same.
                 return;

@@ -389,8 +389,7 @@ public class Menu_Ranking : EX2D_GUIController, IRankingReceiver
 	
 	public void SendScore()
 	{
-		// The score sent here is always the fixed value 500, not the player's saved ranking score.
-		EL_Singleton<RankingController>.GetInstance().RequestSendScore( 500, SaveAccessor.Player.GetUserName(), string.Empty,
+		EL_Singleton<RankingController>.GetInstance().RequestSendScore( SaveAccessor.Player.GetRankingScore(), SaveAccessor.Player.GetUserName(), string.Empty,
 		                                                               OnSuccessSend,
 		                                                               OnFailedSend );
 	}

@@ -33,11 +33,12 @@ public class TotalScoreSave : EL_Singleton<TotalScoreSave> {
 		TotalScore.Score = PrefsAccessor.GetWorldTotalScore();
 	}
 	/// <summary>
-	/// The world total accumulates every run's score, while each stage field keeps its best: with
+	/// The world total and the ranking score accumulate every run's score, while each stage field keeps its best: with
 	/// 120 kills saved, a run of 90 keeps 120. Initialize rebuilds the caches afterward.
 	/// </summary>
 	public void SetTotalScore( int index, ScoreData totalScore ) {
 		PrefsAccessor.SetWorldTotalScore( PrefsAccessor.GetWorldTotalScore() + totalScore.Score );
+		SaveAccessor.Player.SetRankingScore( SaveAccessor.Player.GetRankingScore() + totalScore.Score );
 		PrefsAccessor.SetTotalScoreKill( index, Mathf.Max( stageScores[ index ].Kill, totalScore.Kill ) );
 		PrefsAccessor.SetTotalScoreComob( index, Mathf.Max( stageScores[ index ].Combo, totalScore.Combo ) );
 		PrefsAccessor.SetTotalScoreHit( index, Mathf.Max( stageScores[ index ].Hit, totalScore.Hit ) );

@@ -88,12 +88,26 @@ public class JobTests
 	[Fact]
 	public void StageConfirmSpendsALifeOrOpensTheLowLivesPrompt()
 	{
-		Play.Veteran("\"ItemCountDataLife\":1");
+		Play.Veteran("\"ItemCountDataLife\":1,\"ItemCountDataPowerBoost\":1");
 		Play.ToStageSelect();
-		Play.StartStage();
-		Assert.Equal(0, Play.Items("Life"));
+		Play.Tap("ButtonOK", 1.5f);
+		Play.Tap("ButtonBoost");
+		Play.Tap("ButtonYES");
+		Play.Tap("ButtonOK", 0.1f);
+		Assert.True(Play.Until(() => GameManager.Status == GameStatus.Playing, 10f));
+		Assert.Equal(new[] { 0, 0 }, new[] { Play.Items("Life"), Play.Items("PowerBoost") });
 		Assert.True(Play.IsOpen<Menu_GameFace>());
 		Assert.Equal(0, Play.Stage.CurrentStageIndex);
+		// A boosted hit takes twice the shot's damage (each bullet casts two rays, each may hit).
+		Assert.True(Play.Until(() => Player.Enemies().Count > 0, 3f));
+		Player.Wait(1f);
+		AIController enemy = Player.Enemies()[0].GetComponent<AIController>();
+		enemy.health = 1000f;
+		Assert.Null(Player.Aim("0"));
+		Assert.Null(Player.Fire(0.1f));
+		Player.Wait(0.3f);
+		Assert.True(Play.Score.Hit > 0);
+		Assert.Equal(1000f - 2 * PlayerController.GetInstance().CurrentShooter.Damage * Play.Score.Hit, enemy.health);
 
 		Play.Veteran("\"ItemCountDataLife\":0");
 		Play.ToStageSelect();
@@ -171,6 +185,11 @@ public class JobTests
 		Assert.Empty(Player.Enemies());
 		Assert.Equal(1, Play.Stage.CurrentSequenceIndex);
 
+		// With no bomb left a tap changes nothing.
+		Assert.True(Play.Until(() => Player.Enemies().Count > 0, 5f));
+		Play.Tap("ButtonWeapon6", 2f);
+		Assert.Equal(new[] { 1, 0 }, new[] { Play.Score.Kill, Play.Items("Bomb") });
+		Assert.NotEmpty(Player.Enemies());
 	}
 
 	[Fact]
@@ -294,6 +313,13 @@ public class JobTests
 			Assert.Equal(score.ToString(), ranking.MyRank.Score.text);
 			RankingContents first = ranking.GetComponentsInChildren<RankingContents>().First(r => r != ranking.MyRank && r.Name.text != "");
 			Assert.Equal(new[] { "1", "Ace", score.ToString() }, new[] { first.Rank.text, first.Name.text, first.Score.text });
+			// The menu's own send carries what was scored since the last one; the daily list comes again.
+			Assert.Equal(score, PlayerSave.GetInstance().GetRankingScore());
+			ranking.MyRank.Clean();
+			Play.Tap("ButtonSendScore", 0.1f);
+			Assert.Null(Player.Answer("yes"));
+			Assert.True(Play.Server(() => ranking.MyRank.Name.text == "Ace"));
+			Assert.Equal(new[] { score, 0 }, new[] { int.Parse(ranking.MyRank.Score.text), PlayerSave.GetInstance().GetRankingScore() });
 			// Blanked here so that only the weekly answer can fill it again.
 			ranking.MyRank.Clean();
 			Play.Tap("ButtonWeekly", 0.1f);
@@ -384,9 +410,10 @@ public class JobTests
 	[Fact]
 	public void TutorialRunsOnTheFirstPlayOfStageOneOnly()
 	{
-		Play.Start("{\"ItemCountDataLife\":5}");
+		Play.Start();
 		Play.ToStageSelect();
 		Play.StartStage();
+		Assert.Equal(4, Play.Items("Life"));
 		Assert.True(Tutorial.IsRunning);
 		Assert.True(Play.Until(() => Tutorial.GetInstance().Steps[0].gameObject.activeSelf, 4f));
 		Play.Tap("Next", 4f);

@@ -147,7 +147,7 @@ public class RuleTests
 		Assert.Equal(5, PrefsAccessor.GetSensitivity());
 		Assert.Equal(-1, PrefsAccessor.GetLatestClearedStage());
 		Assert.True(PrefsAccessor.GetTotalContinued(3));
-		Assert.Equal(5, PrefsAccessor.GetItem("LifeBonus"));
+		Assert.Equal(5, PrefsAccessor.GetItem("Life"));
 		Assert.Equal(0, PrefsAccessor.GetItem("Bomb"));
 
 		PrefsAccessor.SetUseRightHand(false);
@@ -188,7 +188,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void StageKeepsBestOfEachRunWhileTheWorldTotalAddsUp()
+	public void StageKeepsBestOfEachRunWhileTheWorldTotalAndRankingScoreAddUp()
 	{
 		Play.Start();
 		TotalScoreSave save = TotalScoreSave.GetInstance();
@@ -201,6 +201,7 @@ public class RuleTests
 		Assert.False(best.Continued);
 		Assert.Equal(3, best.Star);
 		Assert.Equal(800, TotalScoreSave.TotalScore.Score);
+		Assert.Equal(800, PlayerSave.GetInstance().GetRankingScore());
 		Assert.Equal(0, ScoreController.GetInstance().Get(4).Score);
 	}
 
@@ -213,7 +214,7 @@ public class RuleTests
 	[InlineData(6, 1, 1, 0, 0)]
 	public void LoginBonusDayGivesItsItemsAndWrapsAfterSeven(int day, int bombs, int boosts, int lives, int nextDay)
 	{
-		Play.Start("{\"LoginCount\":" + day + "}");
+		Play.Start("{\"ItemCountDataLife\":0,\"LoginCount\":" + day + "}");
 		GUIManager.OpenPopup<Popup_LoginBonus>();
 		Assert.Equal(new[] { bombs, boosts, lives }, new[] { Play.Items("Bomb"), Play.Items("PowerBoost"), Play.Items("Life") });
 		Assert.Equal(nextDay, PrefsAccessor.GetLoginCount());
