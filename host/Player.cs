@@ -1,4 +1,4 @@
-// The start: the player's commands (tap, drag, aim, fire, wait, answer, show), each going where a finger would:
+// The start: the player's commands (tap, drag, aim, fire, back, wait, answer, show), each going where a finger would:
 // touches through Input into the game's own GUI and trigger code. Program's command loop and the tests use them.
 using System;
 using System.Collections.Generic;
@@ -132,6 +132,18 @@ public static class Player
 		Step(At(p, TouchPhase.Ended));
 		Step();
 		return null;
+	}
+
+	/// <summary>
+	/// The phone's back key: Escape down for one frame, then up.
+	/// </summary>
+	public static void Back()
+	{
+		Input.SetTouches();
+		Input.SetKey(KeyCode.Escape, true);
+		Engine.Frame(Frame);
+		Input.SetKey(KeyCode.Escape, false);
+		Engine.Frame(Frame);
 	}
 
 	public static void Wait(float seconds)

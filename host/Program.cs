@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Usage = "commands: tap BUTTON | drag X1 Y1 X2 Y2 | swipe left|right | aim ENEMY [head] | fire SECONDS | wait SECONDS | answer TEXT | show | quit";
+	const string Usage = "commands: tap BUTTON | drag X1 Y1 X2 Y2 | swipe left|right | aim ENEMY [head] | fire SECONDS | back | wait SECONDS | answer TEXT | show | quit";
 
 	public static int Main()
 	{
@@ -66,6 +66,9 @@ public static class Program
 				return Player.Aim(a[0], a.Length > 1 && a[1] == "head");
 			case "fire":
 				return Player.Fire(a.Length > 0 ? Number(a[0]) : 0f);
+			case "back":
+				Player.Back();
+				return null;
 			case "wait":
 				Player.Wait(Number(a[0]));
 				return null;

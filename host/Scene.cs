@@ -17,6 +17,7 @@ public static class Scene
 	static string sDataDir;
 	static exAtlas sAtlas;
 	static int sSlot;
+	static int sOverlays;
 	static Dictionary<Type, Component> sShared;
 
 	// Menus of GUIManager.MenuList, each with the buttons its OnButtonPressed switch names (fields add the rest).
@@ -63,7 +64,7 @@ public static class Scene
 		iTweenPath.paths.Clear();
 		Tutorial.IsRunning = false;
 		sDataDir = dataDir;
-		sSlot = 0;
+		sSlot = sOverlays = 0;
 		sShared = new Dictionary<Type, Component>();
 		sAtlas = ScriptableObject.CreateInstance<exAtlas>();
 		sAtlas.names.AddRange(new[] { "levelbutton1", "levelbutton2", "weaponpane1", "weaponpane2" });
@@ -381,6 +382,14 @@ public static class Scene
 		foreach (Component part in go.GetComponentsInChildren<Component>(true))
 			if (part is BonusIcon || part is DailyBonusIcon || part is WeaponSelector || part is DifficultyButtons || part is SelectDifficultButton)
 				Fill(part, go, 1);
+		// A menu that opens over others has a screen-wide backdrop that stops the GUI ray short of what lies behind;
+		// its own colliders come in front of it, and each such menu lies in front of those built before it.
+		if ((menu.type == EX2D_GUIController.Type.Popup && !(menu is Popup_WarningLogo)) || menu is Menu_OnNoBoost || menu is Menu_UseBoostConfirm || menu is Menu_LowGuts)
+		{
+			float z = -2f * ++sOverlays;
+			foreach (BoxCollider box in go.GetComponentsInChildren<BoxCollider>(true)) box.center += new Vector3(0f, 0f, z - 1f);
+			Box(Node("Backdrop", go.transform, new Vector3(0f, 0f, z)), new Vector3(Screen.width, Screen.height, 0.5f));
+		}
 	}
 
 	// ---------------------------------------------------------------- sound

@@ -112,6 +112,11 @@ public class JobTests
 		Play.Veteran("\"ItemCountDataLife\":0");
 		Play.ToStageSelect();
 		Play.Tap("ButtonOK", 1.5f);
+		// The no-boost popup covers the confirm until it is closed.
+		Play.Tap("ButtonBoost");
+		Assert.True(Play.IsOpen<Menu_OnNoBoost>());
+		Assert.NotNull(Player.Tap("ButtonOK"));
+		Play.Tap("ButtonNO");
 		Play.Tap("ButtonOK");
 		Assert.True(Play.IsOpen<Menu_LowGuts>());
 		Assert.Equal(GameStatus.Stop, GameManager.Status);
@@ -198,7 +203,8 @@ public class JobTests
 		Play.Veteran();
 		Play.ToStageSelect();
 		Play.StartStage();
-		Play.Tap("ButtonPause");
+		Player.Back();
+		Player.Wait(1f);
 		Assert.True(Play.IsOpen<Popup_GamePause>());
 		Assert.Equal(GameStatus.Pause, GameManager.Status);
 		Player.Wait(3f);
@@ -384,10 +390,14 @@ public class JobTests
 		// Opening asks the server how many friends used this player's code.
 		Assert.Null(Player.Answer("2"));
 		Assert.Equal(new[] { 2, 2 }, new[] { Play.Items("Bomb"), Play.Items("PowerBoost") });
+		// The reward dialog covers the menu until its OK.
+		Assert.NotNull(Player.Tap("ButtonInputCode"));
+		Play.Tap("ButtonOK");
 		Play.Tap("ButtonInputCode");
 		Assert.Null(Player.Answer("FRIEND01"));
 		Assert.Equal(new[] { 3, 3 }, new[] { Play.Items("Bomb"), Play.Items("PowerBoost") });
 		Assert.True(PrefsAccessor.GetFriendCodeUsed());
+		Play.Tap("ButtonOK");
 		Play.Tap("ButtonInputCode");
 		Assert.Null(Player.Answer("FRIEND02"));
 		Assert.Equal(3, Play.Items("Bomb"));
