@@ -383,10 +383,11 @@ public static class Scene
 			if (part is BonusIcon || part is DailyBonusIcon || part is WeaponSelector || part is DifficultyButtons || part is SelectDifficultButton)
 				Fill(part, go, 1);
 		// A menu that opens over others has a screen-wide backdrop that stops the GUI ray short of what lies behind;
-		// its own colliders come in front of it, and each such menu lies in front of those built before it.
+		// its own colliders come in front of it, and each such menu lies in front of those built before it and of the parts
+		// that menus bring toward the camera (z down to -10).
 		if ((menu.type == EX2D_GUIController.Type.Popup && !(menu is Popup_WarningLogo)) || menu is Menu_OnNoBoost || menu is Menu_UseBoostConfirm || menu is Menu_LowGuts)
 		{
-			float z = -2f * ++sOverlays;
+			float z = -20f - 2f * ++sOverlays;
 			foreach (BoxCollider box in go.GetComponentsInChildren<BoxCollider>(true)) box.center += new Vector3(0f, 0f, z - 1f);
 			Box(Node("Backdrop", go.transform, new Vector3(0f, 0f, z)), new Vector3(Screen.width, Screen.height, 0.5f));
 		}
