@@ -139,11 +139,10 @@ public static class Player
 	/// </summary>
 	public static void Back()
 	{
-		Input.SetTouches();
 		Input.SetKey(KeyCode.Escape, true);
-		Engine.Frame(Frame);
+		Step();
 		Input.SetKey(KeyCode.Escape, false);
-		Engine.Frame(Frame);
+		Step();
 	}
 
 	public static void Wait(float seconds)
