@@ -8,26 +8,9 @@ public class Popup_WarningLogo : EX2D_GUIController
 {
 	public float DisplayTime = 2.5f;
 
-	public override void Open(string animationName)
-	{
-		base.Open (animationName);
-		AssignLocalizedStrings();
-	}
-
-	public override void Close(string animationName)
-	{
-		base.Close (animationName);
-	}
-	
-	protected override void AssignLocalizedStrings()
-	{
-		
-	}
-	
 	protected override void PlayOpenAnimation(string animationName)
 	{
 		base.PlayOpenAnimation(animationName);
-		gameObject.transform.localPosition = Vector3.zero;
 		OnOpened();
 	}
 
@@ -42,19 +25,5 @@ public class Popup_WarningLogo : EX2D_GUIController
 	{
 		base.PlayCloseAnimation(animationName);
 		OnClosed();
-	}
-
-	public override void OnClosed()
-	{
-		base.OnClosed();
-	}
-	
-	public override void OnButtonPressed(EX2D_Button iButton)
-	{
-		switch(iButton.name)
-		{
-		default:
-			break;
-		}
 	}
 }
