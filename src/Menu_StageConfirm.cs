@@ -170,13 +170,14 @@ public class Menu_StageConfirm : EX2D_GUIController {
 			}
 			break;
 		case "ButtonOK":
+			if(this.BackButtonLocked) break;
 			if(ItemController.GetInstance().GetItemCount("Life") <= 0){
 				GUIManager.Open<Menu_LowGuts>();
 				break;
 			}			
 
 			// A life is consumed before the game starts. The back lock below then keeps Cancel
-			// from leaving after the start.
+			// from leaving, and OK from starting again, after the start.
 			PlayerController.GetInstance().UseItemLife();
 			EL_Singleton<GameManager>.GetInstance().GameStartCoroutine(this);
 			this.BackButtonLocked = true;

@@ -88,14 +88,16 @@ public class JobTests
 	[Fact]
 	public void StageConfirmSpendsALifeOrOpensTheLowLivesPrompt()
 	{
-		Play.Veteran("\"ItemCountDataLife\":1,\"ItemCountDataPowerBoost\":1");
+		Play.Veteran("\"ItemCountDataLife\":2,\"ItemCountDataPowerBoost\":1");
 		Play.ToStageSelect();
 		Play.Tap("ButtonOK", 1.5f);
 		Play.Tap("ButtonBoost");
 		Play.Tap("ButtonYES");
+		// A quick second tap on OK starts nothing more.
+		Play.Tap("ButtonOK", 0f);
 		Play.Tap("ButtonOK", 0.1f);
 		Assert.True(Play.Until(() => GameManager.Status == GameStatus.Playing, 10f));
-		Assert.Equal(new[] { 0, 0 }, new[] { Play.Items("Life"), Play.Items("PowerBoost") });
+		Assert.Equal(new[] { 1, 0 }, new[] { Play.Items("Life"), Play.Items("PowerBoost") });
 		Assert.True(Play.IsOpen<Menu_GameFace>());
 		Assert.Equal(0, Play.Stage.CurrentStageIndex);
 		// A boosted hit takes twice the shot's damage (each bullet casts two rays, each may hit).
