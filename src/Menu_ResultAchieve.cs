@@ -169,15 +169,15 @@ public class Menu_ResultAchieve : EX2D_GUIController {
 
 		int ar = 0;
 
-		// Subtracts each level's Score that still fits from the saved total, in enumeration order,
+		// Subtracts the last level's Score that fits, in enumeration order, from the saved total
 		// and returns the remainder. Example: a total of 250 with levels 0, 100 and 200 leaves
-		// 250, then 150; 200 no longer fits, so 150.
+		// 250, then 150, then 50.
 		foreach (LevelData data in DataSetList<int, LevelData>.GetInstance().GetEnumerator())
 		{
-			if(data.Score <= score)
+			if(data.Score <= TotalScoreSave.TotalScore.Score)
 			{
 				ar ++;
-				score -= data.Score;
+				score = TotalScoreSave.TotalScore.Score - data.Score;
 			}
 		}
 

@@ -247,11 +247,13 @@ public class JobTests
 		Assert.Equal(3, Play.Items("Life"));
 	}
 
-	[Fact]
-	public void ResultSavesHighScoreStarsAndRank()
+	// 4900 points so far: rank 1 (0 to 5000), and this clear passes it; 24900: rank 3 (20000 to 50000), 4900 into it.
+	[Theory]
+	[InlineData(4900, 2)]
+	[InlineData(24900, 3)]
+	public void ResultSavesHighScoreStarsAndRank(int world, int rank)
 	{
-		// 4900 points so far: rank 1 of 5000; this clear passes it.
-		Play.Veteran("\"WorldTotalScoreData\":4900");
+		Play.Veteran("\"WorldTotalScoreData\":" + world);
 		Play.ToStageSelect();
 		Play.StartStage();
 		Play.ClearStage();
@@ -262,12 +264,13 @@ public class JobTests
 		Play.Tap("ButtonNext", 3f);
 		Menu_ResultAchieve achieve = GUIManager.GetMenu<Menu_ResultAchieve>();
 		Assert.True(Play.IsOpen<Menu_ResultAchieve>());
+		Assert.Equal(4900, achieve.lastScore);
 		for (int i = 0; i < 10 && !Play.IsOpen<Menu_StageSelect>(); i++) Play.Tap("ButtonNext", 1.5f);
-		Assert.Equal(string.Format(GameString.GetString("ACHIEVE_RANK_FORMAT"), 2), achieve.RankCount.text);
+		Assert.Equal(string.Format(GameString.GetString("ACHIEVE_RANK_FORMAT"), rank), achieve.RankCount.text);
 		Assert.True(Play.IsOpen<Menu_StageSelect>());
 
 		Assert.Equal(score, PrefsAccessor.GetTotalScore(0));
-		Assert.Equal(4900 + score, PrefsAccessor.GetWorldTotalScore());
+		Assert.Equal(world + score, PrefsAccessor.GetWorldTotalScore());
 		StagePageContents tab = GUIManager.GetMenu<Menu_StageSelect>().GetComponentsInChildren<StagePageContents>().Single(t => t.StageNum == 0);
 		Assert.Equal(score.ToString(), tab.HighScore.text);
 		Assert.Equal(new[] { stars >= 1, stars >= 2, stars >= 3 }, new[] { tab.Star1.enabled, tab.Star2.enabled, tab.Star3.enabled });
