@@ -37,6 +37,8 @@ public class Menu_Help : EX2D_GUIController
     public override void Close(string animationName)
     {
         UnloadContents();
+        // A slide cut short by the close never calls ReloadContents, so its flag is cleared here.
+        isMovingContents = false;
         base.Close(animationName);
     }
 

@@ -385,6 +385,21 @@ public class JobTests
 	}
 
 	[Fact]
+	public void HelpPagesTurnAfterLeavingMidSlide()
+	{
+		Play.Veteran();
+		Play.ToStageSelect();
+		Play.Tap("ButtonOther", 2f);
+		Play.Tap("ButtonHelp", 2f);
+		Player.Swipe(true);
+		Play.Tap("ButtonBack", 2f);
+		Play.Tap("ButtonHelp", 2f);
+		Player.Swipe(true);
+		Player.Wait(1f);
+		Assert.Equal("Help2(Clone)", GUIManager.GetMenu<Menu_Help>().ContentLocator[1].transform.GetChild(0).name);
+	}
+
+	[Fact]
 	public void FriendInvitesRewardItems()
 	{
 		Play.Veteran();
