@@ -330,6 +330,8 @@ public class Menu_Result : EX2D_GUIController
         }
 
         // 親タスクのクローズ処理
+        if( isAnimationPlaying ) { return; }
+        isAnimationPlaying = true;
         StartCoroutine( ClosingWindow() );
     }
 

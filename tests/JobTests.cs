@@ -314,6 +314,11 @@ public class JobTests
 			int score = Play.Score.Score;
 			Play.Tap("ButtonRanking");
 			Assert.Null(Player.Answer("Ace"));
+			// The sent score closes the door on its own; a Next then does not close it again.
+			Door door = Door.GetInstance();
+			Assert.True(Play.Server(() => door.Top.transform.localPosition.y == Door.ClosePosition));
+			Play.Tap("ButtonNext", 0f);
+			Assert.Equal(Door.ClosePosition, door.Top.transform.localPosition.y);
 			Assert.True(Play.Server(() => Play.IsOpen<Menu_ResultAchieve>()));
 			Assert.Equal("Ace", PlayerSave.GetInstance().GetUserName());
 			for (int i = 0; i < 10 && !Play.IsOpen<Menu_StageSelect>(); i++) Play.Tap("ButtonNext", 1.5f);
