@@ -223,7 +223,7 @@ public class EX2D_GUIController : MonoBehaviour
         // User pressed the escape key
         //////////////////////////////////////////////////////////////////////  
         if(Property.LanguageIndex!=2) //アラビアの場合は毎回引っ掛かるので
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
             OnEscape();
         
     }

@@ -205,8 +205,10 @@ public class JobTests
 		Play.Veteran();
 		Play.ToStageSelect();
 		Play.StartStage();
-		Player.Back();
+		// Held over many frames, the back key acts once.
+		Input.SetKey(KeyCode.Escape, true);
 		Player.Wait(1f);
+		Input.SetKey(KeyCode.Escape, false);
 		Assert.True(Play.IsOpen<Popup_GamePause>());
 		Assert.Equal(GameStatus.Pause, GameManager.Status);
 		Player.Wait(3f);
