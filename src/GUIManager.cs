@@ -31,6 +31,9 @@ public class GUIManager : EL_Singleton<GUIManager>
 						        	}
 						}
 				}
+				if (Debugger != null) {
+						mDebugger = Debugger.GetComponent<EX2D_GUIController> ();
+				}
 				// An empty string means no single-type menu is open, and SwitchMenu relies on
 				// this.
 				currentOpened = string.Empty;
