@@ -20,7 +20,8 @@ public class Menu_Other : EX2D_GUIController
 	public override void Open( string animationName )
 	{
 		// 設定による表示位置の変更は切ない．対応が必要になったら対応する．
-		if( Property.enableFriend == false )
+		// Once shifted, options sits in the friend slot, so a later open shifts nothing more.
+		if( Property.enableFriend == false && ElemOption.OpenPos.y != ElemFriend.OpenPos.y )
 		{
 			// These hold the y values even though the locals say X; when friends are off, options
 			// moves up into the friend slot and the Kuma entry into the options slot.
