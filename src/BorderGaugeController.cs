@@ -26,7 +26,7 @@ public class BorderGaugeController : MonoBehaviour {		// 보더 수치 변화 �
 
 		// A zero MaxValue would divide by zero; Update shows "----" text instead, but only when
 		// UseValuetext is set.
-		if( MaxValue == 0 ) return;
+		if( MaxValue == 0 ) { SetSpriteScale( 0 ); return; }
 
 		SetSpriteScale( MaxSpriteLength * currentValue / MaxValue );
 	}
