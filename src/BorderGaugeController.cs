@@ -85,7 +85,7 @@ public class BorderGaugeController : MonoBehaviour {		// 보더 수치 변화 �
 				// ValueChangeTime, which would otherwise leave the bar short of its target.
 				SetSpriteScale( MaxSpriteLength * currentValue / MaxValue );
 				isValueChanged = false;
-				GaugeSprite.enabled = true;
+				GaugeSprite.enabled = GaugeSprite.width >= 1;
 				if( AlterSprite != null ) AlterSprite.enabled = false;
 				OnCompleteAnimation();
 			}
