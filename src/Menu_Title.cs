@@ -78,8 +78,8 @@ public class Menu_Title : EX2D_GUIController
 
 	private void CheckLoginBonus()
 	{
-		// A fresh copy of the prefab is made for each check, and it is destroyed only when the
-		// bonus is shown.
+		// A fresh copy of the prefab is made for each check, and it is destroyed when the check
+		// calls back, whether the bonus is shown or not.
 		LoginController loginCheck = (LoginController)Instantiate(login);
 		
 		// ログインボーナスチェック
@@ -92,9 +92,8 @@ public class Menu_Title : EX2D_GUIController
 					// ログインボーナス表示
 					GUIManager.OpenPopup<Popup_GrayOut>();
 					GUIManager.OpenPopup<Popup_LoginBonus>();
-					
-					Destroy(loginCheck.gameObject);
 				}
+				Destroy(loginCheck.gameObject);
 			});
 	}
 }
