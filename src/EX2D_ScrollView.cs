@@ -130,13 +130,13 @@ public class EX2D_ScrollView : MonoBehaviour
 
 	public void NextPage()
 	{
-		int lIndex = Mathf.Clamp(CurrentPage + 1, 0, MaxPage - 1);
+		int lIndex = Mathf.Clamp((mIsMovePage ? mTargetPage : CurrentPage) + 1, 0, MaxPage - 1);
 		MoveToPage(lIndex);
 	}
 
 	public void PrevPage()
 	{
-		int lIndex = Mathf.Clamp(CurrentPage - 1, 0, MaxPage - 1);
+		int lIndex = Mathf.Clamp((mIsMovePage ? mTargetPage : CurrentPage) - 1, 0, MaxPage - 1);
 		MoveToPage(lIndex);
 	}
 
