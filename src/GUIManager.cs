@@ -222,9 +222,9 @@ public class GUIManager : EL_Singleton<GUIManager>
 								// caught and logged. The entry is registered under name, not the
 								// object's name.
 								GameObject lRoot = Instantiate (Resources.Load (path)) as GameObject;
+								lRoot.transform.parent = lManager.gameObject.transform;
 								lRoot.transform.localPosition = Vector3.zero;
 								lRoot.transform.localRotation = Quaternion.identity;
-								lRoot.transform.parent = lManager.gameObject.transform;
                                 lRoot.layer = LayerMask.NameToLayer("GUI");
 								// Unity appends "(Clone)" to instantiated objects.
 								lRoot.name = lRoot.name.Replace ("(Clone)", string.Empty);
