@@ -265,10 +265,9 @@ public class EnemyGenerator : EL_Singleton<EnemyGenerator>, IGameController
         int countCreates = 0;
         for(int i = 0; i < SetFlagList.Count; i++) {
             for(int j = 0; j < popFlagIDs.Count; j++) {
-                // Duplicate flags in SetFlagList are counted each time, so under AND repeated
-                // kills of the same flag can reach the count without every distinct flag being
-                // set.
-                if (SetFlagList[i] == popFlagIDs[j]) countCreates ++;
+                // A flag set by several kills counts once, at its first entry, so AND needs every
+                // distinct flag.
+                if (SetFlagList[i] == popFlagIDs[j] && SetFlagList.IndexOf(SetFlagList[i]) == i) countCreates ++;
             }
         }
         
@@ -413,7 +412,7 @@ public class EnemyGenerator : EL_Singleton<EnemyGenerator>, IGameController
         int countCreates = 0;
         for(int i = 0; i < SetFlagList.Count; i++) {
             for(int j = 0; j < pef.endFlags.Count; j++) {
-                if (SetFlagList[i] == pef.endFlags[j]) countCreates ++;
+                if (SetFlagList[i] == pef.endFlags[j] && SetFlagList.IndexOf(SetFlagList[i]) == i) countCreates ++;
             }
         }
         

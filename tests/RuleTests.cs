@@ -57,13 +57,14 @@ public class RuleTests
 		Assert.Null(stage.GetParsedEndFlag(1));
 	}
 
-	// A spawner pops once: with no flags at once, under OR on any set flag, under AND when all are set.
+	// A spawner pops once: with no flags at once, under OR on any set flag, under AND when all are set (a repeat counts once).
 	[Theory]
 	[InlineData("", "", "", true)]
 	[InlineData("1|2", "2", "", true)]
 	[InlineData("1|2", "3", "", false)]
 	[InlineData("1&2", "1", "", false)]
 	[InlineData("1&2", "2,1", "", true)]
+	[InlineData("1&2", "1,1", "", false)]
 	[InlineData("", "", "0", false)]
 	[InlineData("1|2", "1", "0", false)]
 	public void SpawnerPopsByItsFlags(string popFlag, string setFlags, string created, bool pops)
@@ -83,6 +84,7 @@ public class RuleTests
 	[InlineData(0, 0, "2", false)]
 	[InlineData(0, 1, "2", false)]
 	[InlineData(0, 1, "3,2", true)]
+	[InlineData(0, 1, "2,2", false)]
 	[InlineData(2, 1, "1,4", true)]
 	public void SequenceEndsByTheStageEndFlags(int stage, int sequence, string setFlags, bool ends)
 	{
