@@ -44,6 +44,7 @@ public class EnemyGenerator : EL_Singleton<EnemyGenerator>, IGameController
     public List<EnemyWaitTable> EnemyWaitList;
 
     private List<int> SetFlagList;
+    private bool gameClearStarted;
 
     public AITableData aiTableData;
 
@@ -57,6 +58,7 @@ public class EnemyGenerator : EL_Singleton<EnemyGenerator>, IGameController
         SetFlagList = new List<int>();
         CreatedSpawnerIDList = new List<int>();
         KillCount = 0;
+        gameClearStarted = false;
 
         CheckPopEnemy ();
     }
@@ -149,10 +151,11 @@ public class EnemyGenerator : EL_Singleton<EnemyGenerator>, IGameController
             StagePropertyData sStage = EL_Singleton<StagePropertyList>.GetInstance ().GetStageByID (currentStage);
             if (sStage != null) {
                 // A stage with no move path left for this sequence is the last one, and the game
-                // clears after a 7-second delay.
+                // clears once, after a 7-second delay, however many kills follow.
                 if (sStage.movePath.Count > currentSequence) {
                     StageController.sInstance.OnSequenceClear (sStage.movePath [currentSequence]);
-                } else {
+                } else if (!gameClearStarted) {
+                    gameClearStarted = true;
                     StartCoroutine (DoGameClear ());
                 }
             } else {

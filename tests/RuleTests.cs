@@ -94,6 +94,26 @@ public class RuleTests
 		Assert.Equal(ends, (bool)Call(generator, "CheckSequenceEnd", stage, sequence));
 	}
 
+	// The last sequence's end clears the stage once, 7 s on, though another kill follows and play resumes after the clear.
+	[Fact]
+	public void LastSequenceEndClearsOnce()
+	{
+		Play.Veteran();
+		Play.ToStageSelect();
+		Play.StartStage();
+		EnemyGenerator generator = EnemyGenerator.GetInstance();
+		Play.Stage.CurrentSequenceIndex = 1;
+		generator.CreatedSpawnerIDList = Ids("0,1");
+		SetField(generator, "SetFlagList", Ids("2,3"));
+		generator.PopNext();
+		Player.Wait(3f);
+		generator.PopNext();
+		Assert.True(Play.Until(() => GameManager.Status == GameStatus.Stop, 5f));
+		Play.Tap("ButtonPause");
+		Play.Tap("ButtonBack", 4f);
+		Assert.Equal(GameStatus.Playing, GameManager.Status);
+	}
+
 	class Step : AIOperationBase
 	{
 		public string Name;
