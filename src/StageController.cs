@@ -101,7 +101,7 @@ public class StageController : MonoBehaviour
 		PlayerController.GetInstance().transform.parent.position = sInstance.CurrentStageInfo.PlayPosition;
 		PlayerController.GetInstance().transform.localPosition   = Vector3.zero;
 		PlayerController.GetInstance().transform.parent.rotation = sInstance.CurrentStageInfo.PlayRetation;
-		PlayerController.GetInstance().transform.localRotation   = sInstance.CurrentStageInfo.PlayRetation;
+		PlayerController.GetInstance().transform.localRotation   = Quaternion.identity;
 		PlayerController.GetInstance().rigidbody.velocity        = Vector3.zero;
 		PlayerController.GetInstance().rigidbody.angularVelocity = Vector3.zero;
 
