@@ -178,9 +178,7 @@ public class StageController : MonoBehaviour
 		PlayerController.GetInstance().State = PlayState.Shoot;
 		Vector2 euler = (Vector2)param[0];
 		float speed = (float)param[1];
-		// Rotation.y is a quaternion component, not an angle; scaling it by 360 does not give
-		// degrees.
-		LastRotation                         = new Vector3(0, PlayerController.GetInstance().transform.parent.rotation.y * 360, 0);
+		LastRotation                         = new Vector3(0, PlayerController.GetInstance().transform.parent.eulerAngles.y, 0);
 
 		iTween.RotateTo(PlayerController.GetInstance().transform.parent.gameObject, iTween.Hash("rotation", new Vector3(euler.x, euler.y, 0), "time", speed, "oncomplete", "MoveCompleted", "oncompletetarget", this.gameObject));
 		}
@@ -188,7 +186,7 @@ public class StageController : MonoBehaviour
 	public void MoveCompleted()
 		{
 		PlayerController.GetInstance().Player.Camera.Reset();
-		LastRotation         = new Vector3(0, PlayerController.GetInstance().transform.parent.rotation.y * 360, 0);
+		LastRotation         = new Vector3(0, PlayerController.GetInstance().transform.parent.eulerAngles.y, 0);
 		PlayerController.GetInstance().State = PlayState.Shoot;
 
 		}
