@@ -48,7 +48,9 @@ public class DynamicTextureLoader : EL_Singleton<DynamicTextureLoader> {
 
 		// ロード前はnullにしておきます
 		foreach( DynamicTextureKeyValuePair value in sMap.Values ) {
-			value.materialObject.mainTexture = null;
+			if( value.materialObject != null ) {
+				value.materialObject.mainTexture = null;
+			}
 		}
 	}
 
