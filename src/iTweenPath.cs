@@ -38,6 +38,10 @@ public class iTweenPath : MonoBehaviour{
 		paths.Add(pathName.ToLower(), this);
 	}	
 	
+	void OnDisable(){
+		paths.Remove(pathName.ToLower());
+	}
+	
 	/*///////////////////////////////////////////////////
 	OnDrawGizmos
 	///////////////////////////////////////////////////*/
