@@ -151,9 +151,9 @@ public class vp_BulletDual : MonoBehaviour
             // raised if the collider has no such method.
             hit.collider.SendMessage (this.DamageMethodName, new object[]{(object)this.Damage, this.Weapon}, SendMessageOptions.DontRequireReceiver);
         }
-        // Runs on hit or miss. Destruction waits until the end of the frame, so the second ray
-        // still gets cast.
-        Destroy (this.gameObject);
+        // Runs on hit or miss; while an impact sound plays, destruction waits for it to end.
+        // Destruction waits until the end of the frame, so the second ray still gets cast.
+        TryDestroy ();
     }
 
     protected void TryDestroy ()
