@@ -19,14 +19,14 @@ public static class RandomUtil {
 		}
 		
 		// サイコロを振る
-		int dice = (int)( UnityEngine.Random.Range(0, 1.0f) * sum );
+		int dice = UnityEngine.Random.Range(0, sum);
 		
 		// 結果を算出
 		sum = 0;
 		int result = -1;
 		for(int i = 0 ; i < data.Length ; ++i) {
 			sum += data[i];
-			if( sum >= dice ) {
+			if( sum > dice ) {
 				result = i;
 				break;
 			}
