@@ -195,7 +195,8 @@ public class SoundController : EL_Singleton<SoundController> {
 		GetInstance().LoopSEPlayer.loop = true;
 		GetInstance().LoopSEPlayer.clip = GetInstance().SEList[(int)index];
 		GetInstance().LoopSEPlayer.Play();	
-		// Earlier stop timers are not cancelled, and each stops whatever is looping when it fires.
+		// An earlier loop's stop timer is cancelled, so it cannot stop this loop.
+		GetInstance().StopAllCoroutines();
 		if (time> -1)
 		GetInstance().StartCoroutine(GetInstance().StopLoopSE(time));
 	}
