@@ -56,6 +56,7 @@ public class SoundController : EL_Singleton<SoundController> {
 
 	private static float mLastPlayedTime = 0.0f;
 	private static SEClips previousSE;
+	private bool mBgmPlayingAtPause;	//whether the BGM was playing when the native side paused it
 
 	public static float mVibeTime = 0;
 
@@ -234,12 +235,14 @@ public class SoundController : EL_Singleton<SoundController> {
 
 	public void PauseBgmFromNative()
 	{
-		// Stop rather than Pause, so restoring starts the clip from the beginning.
+		// Stop rather than Pause, so restoring starts the clip from the beginning; only music
+		// that was playing comes back.
+		mBgmPlayingAtPause = BGMPlayer.isPlaying;
 		BGMPlayer.Stop();
 	}
 
 	public void RestoreBgmFromNative()
 	{
-		BGMPlayer.Play();
+		if (mBgmPlayingAtPause) BGMPlayer.Play();
 	}
 }
