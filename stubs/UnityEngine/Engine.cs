@@ -39,6 +39,8 @@ namespace UnityEngine
 
 		public static void Frame(float deltaTime = 1f / 30f)
 		{
+			// A request under way takes real time: simulated frames, which run faster, wait for it up to their own length.
+			System.Threading.SpinWait.SpinUntil(() => !WWW.UnderWay, (int)(deltaTime * 1000f));
 			Time.Advance(deltaTime);
 			StartPass();
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-6f)

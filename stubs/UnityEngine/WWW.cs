@@ -1,5 +1,6 @@
 // Stand-in for the game engine's UnityEngine API (WWW, WWWForm): a real HTTP request with HttpClient, started at once;
-// a GET for WWW(url), a form url-encoded POST for WWW(url, form). Coroutines yielding it wait until isDone.
+// a GET for WWW(url), a form url-encoded POST for WWW(url, form). Coroutines yielding it wait until isDone; while one
+// is under way, each frame waits for it up to its own length in real time (Engine.Frame).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -17,6 +18,8 @@ namespace UnityEngine
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
+		static int sUnderWay;
+		internal static bool UnderWay { get { return System.Threading.Volatile.Read(ref sUnderWay) > 0; } }
 		volatile bool mDone;
 		string mText = "", mError;
 		byte[] mBytes = new byte[0];
@@ -27,6 +30,7 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
+			System.Threading.Interlocked.Increment(ref sUnderWay);
 			Task.Run(async () =>
 			{
 				try
@@ -41,6 +45,7 @@ namespace UnityEngine
 					mError = e.Message;
 				}
 				mDone = true;
+				System.Threading.Interlocked.Decrement(ref sUnderWay);
 			});
 		}
 
