@@ -154,9 +154,9 @@ public class RankingController : EL_Singleton<RankingController> {
 			elapsedTime += Time.deltaTime;
 			if (elapsedTime >= ConnectionTimeout) {
 				string msg = "[RankingController] Timeout of sendScore, time: [" + elapsedTime + "]";
-				throw new System.TimeoutException(msg);
+				Debug.LogWarning(msg);
 			}
-			yield return www;
+			yield return null;
 		}
    		Native.loadingStop();
 		
@@ -244,9 +244,9 @@ public class RankingController : EL_Singleton<RankingController> {
 			elapsedTime += Time.deltaTime;
 			if (elapsedTime >= ConnectionTimeout) {
 				string msg = "[RankingController] Timeout of getRankingData, time: [" + elapsedTime + "]";
-				throw new System.TimeoutException(msg);
+				Debug.LogWarning(msg);
 			}
-			yield return www;
+			yield return null;
 		}
    		Native.loadingStop();
 		

@@ -343,6 +343,15 @@ public class JobTests
 			Play.Tap("ButtonWeekly", 0.1f);
 			Assert.True(Play.Server(() => ranking.MyRank.Name.text == "Ace"));
 			Assert.Equal(score.ToString(), ranking.MyRank.Score.text);
+			// A server that never answers: the request times out, and the list is cleared with a network error.
+			using var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			silent.Start();
+			RankingController controller = RankingController.GetInstance();
+			controller.ProductionApiUrl = controller.DevelopmentApiUrl = "http://" + silent.LocalEndpoint + "/";
+			controller.ConnectionTimeout = 1f;
+			Play.Tap("ButtonDaily", 0.1f);
+			Assert.True(Play.Server(() => ranking.MyRank.Name.text == ""));
+			Assert.Contains("NETWORK_ERROR", AndroidSide.NativeDialogs.Pending);
 		}
 	}
 
