@@ -725,7 +725,7 @@ public class PrefsAccessor : EL_Singleton<PrefsAccessor>
             {
                 sIsDairyPresentEnable = true;
                 // First time a boot time is seen: it is recorded and the present is offered.
-                PlayerPrefs.SetString(BOOT_SERVER_TIME, boottime.ToString());
+                PlayerPrefs.SetString(BOOT_SERVER_TIME, boottime.ToString("o"));
 
                 PlayerPrefs.SetInt(DAILY_PRESENT_SLOT, 1);
                 sIsDailyPresentSlot = true;
@@ -733,15 +733,15 @@ public class PrefsAccessor : EL_Singleton<PrefsAccessor>
             }
             else
             {
-                // Parses the string written by DateTime.ToString, so the format follows the
-                // current culture.
+                // The time is written in the round-trip (ISO 8601) format, which Parse reads in any
+                // culture; a time saved in the culture's own format still reads as before.
                 var pastTime = DateTime.Parse(nativePastStr);
                 // Each part is compared on its own, e.g. 1 Feb after 31 Jan passes on Month even
                 // though Day went down.
                 if (boottime.Day > pastTime.Day || boottime.Month > pastTime.Month || boottime.Year > pastTime.Year)
                 {
                     sIsDairyPresentEnable = true;
-                    PlayerPrefs.SetString(BOOT_SERVER_TIME, boottime.ToString());
+                    PlayerPrefs.SetString(BOOT_SERVER_TIME, boottime.ToString("o"));
 
                     PlayerPrefs.SetInt(DAILY_PRESENT_SLOT, 1);
                     sIsDailyPresentSlot = true;
@@ -764,7 +764,7 @@ public class PrefsAccessor : EL_Singleton<PrefsAccessor>
         {
             if (boottimeStr.Equals(string.Empty))
             {
-                PlayerPrefs.SetString(RANKING_BOOT_SERVER_TIME, boottime.ToString());
+                PlayerPrefs.SetString(RANKING_BOOT_SERVER_TIME, boottime.ToString("o"));
             }
             else
             {
@@ -773,7 +773,7 @@ public class PrefsAccessor : EL_Singleton<PrefsAccessor>
                 // ranking score.
                 if (boottime.Day > pastTime.Day || boottime.Month > pastTime.Month || boottime.Year > pastTime.Year)
                 {
-                    PlayerPrefs.SetString(RANKING_BOOT_SERVER_TIME, boottime.ToString());
+                    PlayerPrefs.SetString(RANKING_BOOT_SERVER_TIME, boottime.ToString("o"));
                     // Goes through SaveAccessor.Player, which is only assigned in
                     // SaveAccessor.Start.
                     SaveAccessor.Player.SetRankingScore(0);

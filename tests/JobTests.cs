@@ -1,5 +1,6 @@
 // One test a job, each through the host's scene and the player's own taps, aims and shots.
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -40,6 +41,9 @@ public class JobTests
 	[Fact]
 	public void LoginBonusIsGivenOnceADay()
 	{
+		// The first launch in Korean, the next in English (the shop checks the day's present too).
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
 		Play.Start();
 		Play.Tap("ButtonStart");
 		Assert.True(Play.IsOpen<Popup_LoginBonus>());
@@ -49,11 +53,15 @@ public class JobTests
 		Play.Tap("ButtonOK");
 		Assert.False(Play.IsOpen<Popup_LoginBonusConfirm>());
 
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		Play.Restart();
 		Play.Tap("ButtonStart");
 		Assert.False(Play.IsOpen<Popup_LoginBonus>());
 		Assert.Equal(1, Play.Items("Bomb"));
 		Assert.Equal(1, PrefsAccessor.GetLoginCount());
+		Play.Tap("ButtonShop", 2f);
+		Assert.True(Play.IsOpen<Menu_Shop>());
+		CultureInfo.CurrentCulture = culture;
 	}
 
 	[Fact]
