@@ -39,7 +39,7 @@ public class IntervalHealer : EL_Singleton<IntervalHealer>
 			lastUpdatedDate = DateTime.Parse (date);
 		} else {
 			lastUpdatedDate = DateTime.Now;
-			SetIntervalHealDate (lastUpdatedDate.ToString());
+			SetIntervalHealDate (lastUpdatedDate.ToString("o"));
 			PlayerPrefs.Save ();
 		}
 	}
@@ -146,7 +146,7 @@ public class IntervalHealer : EL_Singleton<IntervalHealer>
 	public static void RebaseRecordTime ()
 	{
 		DateTime now = DateTime.Now;
-		SetIntervalHealDate( now.ToString() );
+		SetIntervalHealDate( now.ToString("o") );
 		lastUpdatedDate = now;
 		
 		PlayerPrefs.Save ();
