@@ -83,8 +83,8 @@ public class IntervalHealer : EL_Singleton<IntervalHealer>
                     SaveAccessor.Player.SetTimeGuts( countStock );
 				}
 
-				SetIntervalHealDate ( currentDate.ToString() );
-				lastUpdatedDate = currentDate;
+				lastUpdatedDate = lastUpdatedDate.AddMilliseconds( healCount * healSpanMillSec );
+				SetIntervalHealDate ( lastUpdatedDate.ToString("o") );
 				// ぴくるフラグセット
 				SetCountUpdated( true );
 			}

@@ -456,7 +456,8 @@ public class JobTests
 		Play.ToStageSelect();
 		Menu_Common common = GUIManager.GetMenu<Menu_Common>();
 		Assert.Equal("2", common.Guts.Value.text);
-		Assert.StartsWith("14:", common.HealTimeText.text);
+		// The minute past the two spans counts toward the next life.
+		Assert.StartsWith("13:", common.HealTimeText.text);
 		Play.Restart();
 		Assert.Equal(2, Play.Items("Life"));
 	}
