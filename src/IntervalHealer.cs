@@ -34,6 +34,7 @@ public class IntervalHealer : EL_Singleton<IntervalHealer>
 	/// </summary>
 	protected override void Initialize()
 	{
+		isUpdateEnable = true;
 		string date = GetIntervalHealDate ();
 		if (date != null && date != string.Empty) {
 			lastUpdatedDate = DateTime.Parse (date);
@@ -61,6 +62,8 @@ public class IntervalHealer : EL_Singleton<IntervalHealer>
 			return;
 		}
 
+		// 満タンから減った時はそこから数える
+		if( !isUpdateEnable ) RebaseRecordTime();
 		isUpdateEnable = true;
 
 		// 現在時刻

@@ -460,6 +460,11 @@ public class JobTests
 		Assert.StartsWith("13:", common.HealTimeText.text);
 		Play.Restart();
 		Assert.Equal(2, Play.Items("Life"));
+		// Full for an hour: the life a stage takes comes back only 15 minutes on.
+		Play.Start("{\"IntervalHealDate\":\"" + DateTime.Now.AddMinutes(-60) + "\"}");
+		Play.ToStageSelect();
+		Play.StartStage();
+		Assert.Equal(4, Play.Items("Life"));
 	}
 
 	[Fact]
