@@ -53,10 +53,10 @@ public class RankingController : EL_Singleton<RankingController> {
 
 	
 	// dev APIサーバー
-	public string DevelopmentApiUrl = "http://staging.scores.example/";
+	public string DevelopmentApiUrl = "https://staging.scores.example/";
 	
 	// prod APIサーバー
-	public string ProductionApiUrl = "http://scores.example/";
+	public string ProductionApiUrl = "https://scores.example/";
 		
 	// 共通のアプリケーションID
 	public int	AppID = 8;
