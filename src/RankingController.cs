@@ -292,6 +292,7 @@ public class RankingController : EL_Singleton<RankingController> {
             } catch(Exception ex) {
 				Debug.LogWarning(ex.Message);
 				if(OnFailedCallBack != null) OnFailedCallBack();
+				yield break;
 			}
 
             // ランキングリクエスト成功後のコールバック
