@@ -316,7 +316,7 @@ public class RankingController : EL_Singleton<RankingController> {
 			getData(encryptedUniqueId , RANKING_TERM_DAILY, "DESC", RankingMaxLimit);
 		} catch(Exception ex) {
 			Debug.Log(ex.Message);
-			CancelRequest();
+			CancelRequest(true);
 		}
 	}
 
@@ -331,7 +331,7 @@ public class RankingController : EL_Singleton<RankingController> {
 			getData(encryptedUniqueId , RANKING_TERM_WEEKLY, "DESC", RankingMaxLimit);
 		} catch(Exception ex) {
 			Debug.Log(ex.Message);
-			CancelRequest();
+			CancelRequest(true);
 		}
 
 	}
@@ -348,15 +348,16 @@ public class RankingController : EL_Singleton<RankingController> {
 			sendData(encryptedUniqueId , score , userName , data);
 		} catch(Exception ex) {
 			Debug.Log(ex.Message);
-			CancelRequest();
+			CancelRequest(false);
 		}
 	}
 
-	//送信失敗コールバック
-	private void CancelRequest() {
+	//通信失敗コールバック（ランキング取得か送信か）
+	private void CancelRequest(bool isRanking) {
 		Native.loadingStop();
 		Native.ShowRankingErrorMessage(NETWORK_ERROR);
-		if(OnSendFailedCallBack != null) OnSendFailedCallBack();
+		if(isRanking && OnFailedCallBack != null) OnFailedCallBack();
+		if(!isRanking && OnSendFailedCallBack != null) OnSendFailedCallBack();
 	}
 
 	// 自分のスコアを返す
