@@ -414,9 +414,12 @@ public class Menu_Ranking : EX2D_GUIController, IRankingReceiver
 		// 同じ期間の結果ページを開いていればアップデート
 		if( isUpdateOnSuccess )
 		{
-			// After a successful send the daily ranking is always fetched again, even if the
-			// weekly tab is showing; there is no failure callback.
-			EL_Singleton<RankingController>.GetInstance().RequestDailyRanking( UpdateRankingView, null );
+			// After a successful send the ranking of the tab showing is fetched again; there is no
+			// failure callback.
+			if( WeeklyActive.enabled )
+				EL_Singleton<RankingController>.GetInstance().RequestWeeklyRanking( UpdateRankingView, null );
+			else
+				EL_Singleton<RankingController>.GetInstance().RequestDailyRanking( UpdateRankingView, null );
 		}
 	}
 	
