@@ -36,7 +36,7 @@ public class PlayerSave : EL_Singleton<PlayerSave> {
 	}
 	public void SetRank( int val ) {
 		rank = Mathf.Clamp( val, 0, Consts.MAX_RANK );
-		PrefsAccessor.SetPlayerRank( val );
+		PrefsAccessor.SetPlayerRank( rank );
 		PrefsAccessor.Save();
 	}
 
