@@ -168,17 +168,17 @@ public class Menu_StageSelect : EX2D_GUIController
 		
 		// 40 is MAX_STAGES times MAX_DIFFICULTY; once every stage is cleared, the screen returns
 		// to the last challenged stage instead.
-		if(nIndex < 40)
+		if(nIndex < MAX_STAGES * MAX_DIFFICULTY)
 		{
 			// Flat ID splits into stage and difficulty; ID 19 gives stage 3 on difficulty 2.
-			currentContentID = SelectedStageID = nIndex % 8;
-			SelectedDifficultID = nIndex / 8;
+			currentContentID = SelectedStageID = nIndex % MAX_STAGES;
+			SelectedDifficultID = nIndex / MAX_STAGES;
 		}
 		else
 		{
 			int challenged = EL_Singleton<StageSave>.GetInstance().GetChallengedStageID();
-			currentContentID = SelectedStageID = challenged % 8;
-			SelectedDifficultID = challenged / 8;
+			currentContentID = SelectedStageID = challenged % MAX_STAGES;
+			SelectedDifficultID = challenged / MAX_STAGES;
 		}
 	}
 	
@@ -200,7 +200,7 @@ public class Menu_StageSelect : EX2D_GUIController
 				StagePageContents stage = obj.GetComponent<StagePageContents>();
 				// A tab is locked when its flat ID, stage plus difficulty times 8, is past the
 				// furthest playable ID.
-				stage.SetStageLock(!(stage.StageNum + (SelectedDifficultID * 8) <= stageID));
+				stage.SetStageLock(!(stage.StageNum + (SelectedDifficultID * MAX_STAGES) <= stageID));
 			}
 		}
 	}
@@ -212,7 +212,7 @@ public class Menu_StageSelect : EX2D_GUIController
 			if(obj != null)
 			{
 				StagePageContents stage = obj.GetComponent<StagePageContents>();
-				ScoreData data = EL_Singleton<ScoreController>.GetInstance().Get((stage.StageNum +(SelectedDifficultID * 8)));
+				ScoreData data = EL_Singleton<ScoreController>.GetInstance().Get((stage.StageNum +(SelectedDifficultID * MAX_STAGES)));
 				stage.SetHighScore(data.Score);
 				stage.SetStars(data.Star);
 			}						
@@ -227,7 +227,7 @@ public class Menu_StageSelect : EX2D_GUIController
 			SelectDifficultButton diff = DifButtons.Buttons [n].GetComponent<SelectDifficultButton>();
 			// Difficulty n unlocks once the playable ID reaches n * 8; a playable ID of 17 unlocks
 			// difficulties 0 to 2.
-			diff.SetLock(stageID / 8 < n);
+			diff.SetLock(stageID / MAX_STAGES < n);
 		}
 	}
 	
