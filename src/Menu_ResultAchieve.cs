@@ -242,7 +242,7 @@ public class Menu_ResultAchieve : EX2D_GUIController {
 			
 			} else {
 				// Save slot is stage + scenario * 8. Example: scenario 1, stage 3 gives slot 11.
-				ScoreController.GetInstance().Save(StageController.sInstance.CurrentStageIndex + (StageController.sInstance.SenarioIndex * 8));
+				ScoreController.GetInstance().Save(StageController.sInstance.CurrentStageIndex + (StageController.sInstance.SenarioIndex * StageController.MAX_STAGES));
 
 				// ナビゲーションを戻して、
 				GameManager.GetInstance().GameContents.SetActive(false);
