@@ -152,10 +152,10 @@ public class Menu_ResultAchieve : EX2D_GUIController {
 		// Clamps the fill to the band width, so a score that overflows the band shows a full
 		// gauge.
 		if (tmpScore >= totalScore) {
-			RankGauge.SetValue((float)totalScore );
+			RankGauge.SetValue(totalScore );
 
 		} else {
-			RankGauge.SetValue((float)tmpScore );
+			RankGauge.SetValue(tmpScore );
 		}
 	}
 
