@@ -249,7 +249,7 @@ public class EX2D_ScrollView : MonoBehaviour
 				lTempDelta += lDeltaPosition;
 			}
 			// The count is never zero here, because a sample was added above.
-			lTempDelta /= (float)mDeltaPositionList.Count;
+			lTempDelta /= mDeltaPositionList.Count;
 
 			if(direction == EX2D_ScrollView_Direction.Horizontal)
 			{
