@@ -23,16 +23,16 @@ public class Menu_Other : EX2D_GUIController
 		// Once shifted, options sits in the friend slot, so a later open shifts nothing more.
 		if( Property.enableFriend == false && ElemOption.OpenPos.y != ElemFriend.OpenPos.y )
 		{
-			// These hold the y values even though the locals say X; when friends are off, options
-			// moves up into the friend slot and the Kuma entry into the options slot.
-			float friendX = ElemFriend.OpenPos.y;
-			float optionX = ElemOption.OpenPos.y;
+			// When friends are off, options moves up into the friend slot and the Kuma entry into
+			// the options slot.
+			float friendY = ElemFriend.OpenPos.y;
+			float optionY = ElemOption.OpenPos.y;
 			// Both DefaultPos and OpenPos are overwritten, so the shift persists for the life of
 			// this object and is not undone if the friend setting is turned back on.
-			ElemOption.DefaultPos.y = friendX;
-			ElemOption.OpenPos.y = friendX;
-			ElemKuma.DefaultPos.y = optionX;
-			ElemKuma.OpenPos.y = optionX;
+			ElemOption.DefaultPos.y = friendY;
+			ElemOption.OpenPos.y = friendY;
+			ElemKuma.DefaultPos.y = optionY;
+			ElemKuma.OpenPos.y = optionY;
 		}
 		// 表示用のメソッドに行く前にフレンドか友コンか確認
 		base.Open( animationName );
