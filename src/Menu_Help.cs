@@ -84,23 +84,23 @@ public class Menu_Help : EX2D_GUIController
 
     private void LoadContents()
     {
-        int left = currentContentID;
+        int center = currentContentID;
         // E.g. current page 0 puts page 1 in the right slot and page 3 (0 - 1 + 4) in the left
         // slot.
-        int right = (left + 1) % HELP_MAX;
-        int outRight = left - 1;
+        int right = (center + 1) % HELP_MAX;
+        int left = center - 1;
 
-        if (outRight < 0) {
-            outRight = HELP_MAX + outRight;
+        if (left < 0) {
+            left = HELP_MAX + left;
         }
 
         //centr
-        GameObject srcLeft = GameObject.Instantiate(Resources.Load("GUI/Help/Help" + left)) as GameObject;
-        srcLeft.transform.parent = ContentLocator[1].gameObject.transform;
-        srcLeft.transform.localPosition = new Vector3(0f, 0f, 0f);
+        GameObject srcCenter = GameObject.Instantiate(Resources.Load("GUI/Help/Help" + center)) as GameObject;
+        srcCenter.transform.parent = ContentLocator[1].gameObject.transform;
+        srcCenter.transform.localPosition = new Vector3(0f, 0f, 0f);
         // Elements are added as center, right, left, so scrollElements[0] is the center, [1] the
         // right and [2] the left; MovePrev and MoveNext index them this way.
-        scrollElements.Add(srcLeft);
+        scrollElements.Add(srcCenter);
 
         GameObject srcRight = GameObject.Instantiate(Resources.Load("GUI/Help/Help" + right)) as GameObject;
         srcRight.transform.parent = ContentLocator[2].gameObject.transform;
@@ -108,10 +108,10 @@ public class Menu_Help : EX2D_GUIController
         scrollElements.Add(srcRight);
         
         //left
-        GameObject srcOutRight = GameObject.Instantiate(Resources.Load("GUI/Help/Help" + outRight)) as GameObject;
-        srcOutRight.transform.parent = ContentLocator[0].gameObject.transform;
-        srcOutRight.transform.localPosition = new Vector3(0f, 0f, 0f);
-        scrollElements.Add(srcOutRight);
+        GameObject srcLeft = GameObject.Instantiate(Resources.Load("GUI/Help/Help" + left)) as GameObject;
+        srcLeft.transform.parent = ContentLocator[0].gameObject.transform;
+        srcLeft.transform.localPosition = new Vector3(0f, 0f, 0f);
+        scrollElements.Add(srcLeft);
     }
 
     private void UnloadContents()
