@@ -13,7 +13,7 @@ public class WeaponList : EL_Singleton<WeaponList> {
 		return weaponList;
 	}
 	//武器IDのデータを返す
-	public WeaponData GetRankDataByID( int weaponID ) {
+	public WeaponData GetWeaponDataByID( int weaponID ) {
 		foreach( var weaponData in weaponList ) {
 			if( weaponID == weaponData.id ) {
 				return weaponData;
