@@ -637,9 +637,9 @@ public class PrefsAccessor : EL_Singleton<PrefsAccessor>
 
     public static int GetItem(string itemName)
     {
-        // "Life" starts at 5 when never saved; every other item starts at 0.
+        // "Life" starts full (Consts.MAX_STAM) when never saved; every other item starts at 0.
         return PlayerPrefs.GetInt(ITEM_COUNT+itemName, 
-            "Life".Equals(itemName)?5:0);
+            "Life".Equals(itemName)?Consts.MAX_STAM:0);
 
 
     }
