@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: the base component of the FPS classes.
+// Stand-in for the vp_ FPS kit plug-in: the base component of the FPS classes.
 using System.Collections.Generic;
 using UnityEngine;
 

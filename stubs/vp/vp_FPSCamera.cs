@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: the first-person camera and its weapons.
+// Stand-in for the vp_ FPS kit plug-in: the first-person camera and its weapons.
 using System.Collections.Generic;
 using UnityEngine;
 

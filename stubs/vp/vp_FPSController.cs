@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: the player's body controller.
+// Stand-in for the vp_ FPS kit plug-in: the player's body controller.
 using UnityEngine;
 
 /// <summary>

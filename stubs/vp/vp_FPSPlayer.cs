@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: the player with its weapons and reloads.
+// Stand-in for the vp_ FPS kit plug-in: the player with its weapons and reloads.
 using System.Collections;
 using UnityEngine;
 

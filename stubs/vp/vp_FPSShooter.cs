@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: the shooter that fires a weapon's projectiles.
+// Stand-in for the vp_ FPS kit plug-in: the shooter that fires a weapon's projectiles.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: a weapon held by the FPS camera.
+// Stand-in for the vp_ FPS kit plug-in: a weapon held by the FPS camera.
 using UnityEngine;
 
 /// <summary>

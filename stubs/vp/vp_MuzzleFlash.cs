@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: the muzzle flash of a weapon.
+// Stand-in for the vp_ FPS kit plug-in: the muzzle flash of a weapon.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in/replacement for the vp_ FPS kit plug-in: delayed calls on scaled game time.
+// Stand-in for the vp_ FPS kit plug-in: delayed calls on scaled game time.
 using System.Collections.Generic;
 using UnityEngine;
 
