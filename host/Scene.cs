@@ -115,11 +115,11 @@ public static class Scene
 		GameObject contents = Node("GameContents", root.transform, Vector3.zero);
 		var stage = Add<StageController>(contents.transform, "StageController");
 		stage.StageDatas = stageList;
-		var enemy = Add<EnemyGenerator>(contents.transform, "EnemyGenerator");
-		enemy.Enemies = new List<EnemyController>();
-		enemy.outOfViewEnemies = new List<GameObject>();
-		enemy.BornPoint = enemy.transform;
-		enemy.aiTableData = ReadAITable();
+		var generator = Add<EnemyGenerator>(contents.transform, "EnemyGenerator");
+		generator.Enemies = new List<EnemyController>();
+		generator.outOfViewEnemies = new List<GameObject>();
+		generator.BornPoint = generator.transform;
+		generator.aiTableData = ReadAITable();
 		PlayerController player = BuildPlayer(contents.transform);
 		stage.Player = player.transform;
 		Add<AudioListenerController>(managers, "AudioListener").FlowGameObject = player.FPSCamera.gameObject;
@@ -149,7 +149,7 @@ public static class Scene
 		game.GameContents = contents;
 		game.Stage = stage;
 		game.Player = player;
-		game.Enemy = enemy;
+		game.Enemy = generator;
 
 		RegisterAssets();
 		root.SetActive(true);
