@@ -1,4 +1,4 @@
-// One test a job, each through the host's scene and the player's own taps, aims and shots.
+// One test a part of the game, each played through the host's scene with the player's own taps, aims and shots.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The rules the jobs rest on: flag parsing, spawn and sequence-end checks, AI loops, strings, prefs, healing,
+// The rules that play rests on: flag parsing, spawn and sequence-end checks, AI loops, strings, prefs, healing,
 // best scores and stars, the login bonus days and the friend rewards.
 using System;
 using System.Collections.Generic;
